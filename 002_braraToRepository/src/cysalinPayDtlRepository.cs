@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Xml.Serialization;
 using Core.Repository;
-using Core.Domain;
-using Core.Interface;
 using braraTo.Domain;
 using braraTo.Interface;
 using MyLibrary;

@@ -1,0 +1,43 @@
+using System;
+
+namespace braraTo.Domain.DTOs
+{
+    /// <summary>
+    /// cysalinPayDtlDTO: the same fields as cysalinPayDtl
+    /// </summary>
+    public class cysalinPayDtlDTO
+    {
+        public int? cysalinYear { get; set; }
+        public int? cysalinApplyNo { get; set; }
+        public int? cysalinDecideNo { get; set; }
+        public int? cysalinPayYear { get; set; }
+        public int? cysalinPayNo { get; set; }
+        public int? cysalinApplySeq { get; set; }
+        public int? cysalinDecideSeq { get; set; }
+        public string cysalinPayeeNo { get; set; }
+        public string cysalinPayeeName { get; set; }
+        public int? cysalinOutlayYear { get; set; }
+        public string cysalinOutlayCode { get; set; }
+        public string cysalinBgtSourceCode { get; set; }
+        public string cysalinAccKind { get; set; }
+        public string cysalinBizCode { get; set; }
+        public decimal? cysalinMoney { get; set; }
+        public string cysalinMemo { get; set; }
+        public string cysalinFinalKind { get; set; }
+        public DateTime? cysalinFinalDate { get; set; }
+        public string FK_VisaNo { get; set; }
+        public int? FK_DetailNo { get; set; }
+        public string cysalinPlanCode { get; set; }
+        public string cysalinExchNo { get; set; }
+        public DateTime? cysalinExchMakeDate { get; set; }
+        public DateTime? cysalinExchPassDate { get; set; }
+        public decimal? cysalinEstimateMoney { get; set; }
+        public decimal? cysalinFee { get; set; }
+        public decimal? cysalinPreMoney { get; set; }
+        public decimal? cysalinCash { get; set; }
+        public string cysalinBgtDepCode { get; set; }
+        public string tsbtemp { get; set; }
+        public int? cysalinPayNoMapping { get; set; }
+        public int? cysalinGroupNo { get; set; }
+    }
+}
