@@ -65,15 +65,15 @@ namespace Core.Repository
             try
             {
                 using DbDataReader vReader = Command(pSQL, pEntity).ExecuteReader();
+                PropertyInfo[] vProperties = new PropertyInfo[vReader.FieldCount];
+                for (int i = 0; i < vProperties.Length; i++)
+                    vProperties[i] = typeof(T).GetProperty(vReader.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 while (vReader.Read())
                 {
                     T vItem = new T();
-                    for (int i = 0; i < vReader.FieldCount; i++)
-                    {
-                        PropertyInfo vProperty = typeof(T).GetProperty(vReader.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                        if (vProperty != null && !vReader.IsDBNull(i))
-                            vProperty.SetValue(vItem, Convert.ChangeType(vReader.GetValue(i), Nullable.GetUnderlyingType(vProperty.PropertyType) ?? vProperty.PropertyType, CultureInfo.InvariantCulture));
-                    }
+                    for (int i = 0; i < vProperties.Length; i++)
+                        if (vProperties[i] != null && !vReader.IsDBNull(i))
+                            vProperties[i].SetValue(vItem, Convert.ChangeType(vReader.GetValue(i), Nullable.GetUnderlyingType(vProperties[i].PropertyType) ?? vProperties[i].PropertyType, CultureInfo.InvariantCulture));
                     vList.Add(vItem);
                 }
             }

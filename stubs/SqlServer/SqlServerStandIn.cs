@@ -147,15 +147,14 @@ public class SqlServerStandIn
             int vLength = vType == 0x63 ? r.ReadInt32() : r.ReadUInt16();
             return vLength == -1 || vLength == 0xFFFF && vType == 0xE7 ? null : Encoding.Unicode.GetString(r.ReadBytes(vLength));
         }
-        byte vSize = r.ReadByte();
-        byte vScale = vType == 0x6C || vType == 0x6A ? r.ReadBytes(2)[1] : (byte)0;
+        r.ReadByte();
+        byte vScale = vType == 0x6C ? r.ReadBytes(2)[1] : (byte)0;
         int vLen = r.ReadByte();
         if (vLen == 0) return null;
         switch (vType)
         {
-            case 0x26: return vLen == 1 ? r.ReadByte() : vLen == 2 ? r.ReadInt16() : vLen == 4 ? r.ReadInt32() : r.ReadInt64();
-            case 0x6D: return vLen == 4 ? r.ReadSingle() : r.ReadDouble();
-            case 0x68: return r.ReadByte();
+            case 0x26: return vLen == 4 ? r.ReadInt32() : r.ReadInt64();
+            case 0x6D: return r.ReadDouble();
             case 0x6F: return new DateTime(1900, 1, 1).AddDays(r.ReadInt32()).AddTicks(r.ReadUInt32() * 100000L / 3);
             default:
                 bool vNegative = r.ReadByte() == 0;
