@@ -228,6 +228,7 @@ cysalinFee=@cysalinFee,
 cysalinPreMoney=@cysalinPreMoney,
 cysalinCash=@cysalinCash,
 cysalinBgtDepCode=@cysalinBgtDepCode,
+tsbtemp=@tsbtemp,
 cysalinGroupNo=@cysalinGroupNo,
 cysalinPayNoMapping=@cysalinPayNoMapping
 
