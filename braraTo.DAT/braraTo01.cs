@@ -66,8 +66,8 @@ AND  cysalinApplyNo=@cysalinApplyNo
 AND  cysalinDecideNo=@cysalinDecideNo
 AND  cysalinPayYear=@cysalinPayYear
 AND  cysalinPayNo=@cysalinPayNo ";
-            // Values are bound as parameters, so all five keys must match the same single detail
-            // row; any one mismatch deletes nothing.
+            // Values are bound as parameters; every detail row that matches all five keys is deleted,
+            // and a row that differs in any one of them stays.
             SqlParameter[] aPara = {new System.Data.SqlClient.SqlParameter("@cysalinYear", tmptsbYear), 
                                      new System.Data.SqlClient.SqlParameter("@cysalinApplyNo", tmptsbApplyNo),
                                      new System.Data.SqlClient.SqlParameter("@cysalinDecideNo", tmptsbDecideNo),
